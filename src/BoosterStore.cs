@@ -1,0 +1,63 @@
+using System;
+using UnityEngine;
+
+public class BoosterStore : MonoBehaviour
+{
+    public static bool isFromLevelSelectedWindow = false;
+    public static bool isFromLevellistWindow = false;
+    public static bool buyMovesFromLevellistWindow = false;
+    public static bool buyMovesFromGameOverWindow = false;
+
+    public static int GetItemBalance(string itemId)
+    {
+        int num = 0;
+
+        if (!itemId.Equals("Free Moves"))
+        {
+            num = GPrefs.GetInt(itemId, num);
+        }
+        else
+            num = GPrefs.GetInt(itemId, num);
+
+        return num;
+    }
+
+    /// <summary>
+    /// Adds itemBalance to the stored count rather than replacing it, so the default of 0 leaves
+    /// the count unchanged.
+    /// </summary>
+    public static void SetItemBalance(string itemId, int itemBalance = 0)
+    {
+        int int32 = GPrefs.GetInt(itemId, 0);
+        GPrefs.SetInt(itemId, int32 + itemBalance);
+    }
+
+    public static void TakeItem(string itemId, int amount)
+    {
+        int itemBalance = GetItemBalance(itemId);
+        GPrefs.SetInt(itemId, itemBalance - amount);
+    }
+
+    public static int GetLivesBalance(string itemId)
+    {
+        // A key that was never saved yields the default life count from UIServer.main.
+        int num = GPrefs.GetInt(itemId, UIServer.main.userDefaultLives);
+        return num;
+    }
+
+    public static void SetLivesBalance(string itemId, int livesBalance)
+    {
+        GPrefs.SetInt(itemId, livesBalance);
+    }
+
+    public static void AddLives(string itemId, int lives = 1)
+    {
+        GLog.Log("Add Lives...");
+        int livesBalance = GetLivesBalance(itemId);
+        int a = livesBalance + lives;
+        // Lives are capped at 5: 4 stored plus 3 added saves 5.
+        if (a > 5)
+            a = 5;
+        GPrefs.SetInt(itemId, a);
+    }
+}
