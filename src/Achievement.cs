@@ -47,33 +47,32 @@ public class Achievement : MonoBehaviour
 
     public void SubmitAllAchievementProgress()
     {
-        // Only the first flag found set is reported, checked from 10 upward. Later flags are not
-        // reached in the same call.
+        // Every flag found set is reported.
         if(GPrefs.GetInt("Complete_10") == 1)
         {
             SubmitAchievementProgress("ACHIEVEMENT_ID_PLACEHOLDER_10");
         }
-        else if (GPrefs.GetInt("Complete_50") == 1)
+        if (GPrefs.GetInt("Complete_50") == 1)
         {
             SubmitAchievementProgress("ACHIEVEMENT_ID_PLACEHOLDER_50");
         }
-        else if (GPrefs.GetInt("Complete_100") == 1)
+        if (GPrefs.GetInt("Complete_100") == 1)
         {
             SubmitAchievementProgress("ACHIEVEMENT_ID_PLACEHOLDER_100");
         }
-        else if (GPrefs.GetInt("Complete_200") == 1)
+        if (GPrefs.GetInt("Complete_200") == 1)
         {
             SubmitAchievementProgress("ACHIEVEMENT_ID_PLACEHOLDER_200");
         }
-        else if (GPrefs.GetInt("Complete_400") == 1)
+        if (GPrefs.GetInt("Complete_400") == 1)
         {
             SubmitAchievementProgress("ACHIEVEMENT_ID_PLACEHOLDER_400");
         }
-        else if (GPrefs.GetInt("Complete_600") == 1)
+        if (GPrefs.GetInt("Complete_600") == 1)
         {
             SubmitAchievementProgress("ACHIEVEMENT_ID_PLACEHOLDER_600");
         }
-        else if (GPrefs.GetInt("Complete_1000") == 1)
+        if (GPrefs.GetInt("Complete_1000") == 1)
         {
             SubmitAchievementProgress("ACHIEVEMENT_ID_PLACEHOLDER_1000");
         }

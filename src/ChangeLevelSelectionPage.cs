@@ -65,7 +65,7 @@ public class ChangeLevelSelectionPage : MonoBehaviour {
             rightBttn.interactable = true;
         }
         // This if/else sets the final button state. At rightLimit only the left button is usable;
-        // at any other position only the right button is.
+        // at any other position the right button is, and the left one too past the first page.
         if (transform.localPosition.x == rightLimit)
         {
             Debug.Log("Enter Equal Part");
@@ -75,7 +75,7 @@ public class ChangeLevelSelectionPage : MonoBehaviour {
         else
         {
             Debug.Log("Enter Else part");
-            leftBttn.interactable = false;
+            leftBttn.interactable = transform.localPosition.x != 0f;
             rightBttn.interactable = true;
         }
     }
@@ -166,6 +166,7 @@ public class ChangeLevelSelectionPage : MonoBehaviour {
         SessionAssistant.main.isMoving = false;
         ControlAssistant.main.isTouchOff = false;
         backBttn.interactable = true;
+        GPrefs.SetFloat("LevelSelectionPagePositionX", transform.localPosition.x);
     }
     public void TouchSwipe()
     {

@@ -45,10 +45,9 @@ public class Leaderboard : MonoBehaviour
     {
         if(GooglePlayGames.PlayGamesPlatform.Instance.localUser.authenticated)
         {
-            // COIN must hold an integer string. int.Parse throws FormatException on an unset or
-            // non-numeric value.
+            // An unset COIN counts as 0; a set one must hold an integer string.
             GooglePlayGames.PlayGamesPlatform.Instance.ReportScore(
-                            int.Parse(Database.Instance.GetString(Database.Key.COIN)),
+                            Database.Instance.HasKey(Database.Key.COIN) ? int.Parse(Database.Instance.GetString(Database.Key.COIN)) : 0,
                             "LEADERBOARD_ID_PLACEHOLDER",
                             (bool success) => {
                 Debug.Log("(Jewel Match) Leaderboard update success: " + success);

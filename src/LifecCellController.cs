@@ -51,5 +51,7 @@ public class LifecCellController : MonoBehaviour {
     }
 
     public void ReedemLife() {
+        BoosterStore.AddLives("Lives", lifeAmount);
+        gameObject.SetActive(false);
     }
 }

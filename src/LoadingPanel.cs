@@ -43,6 +43,7 @@ public class LoadingPanel : MonoBehaviour
     public void HideLoading()
     {
         loadingObject.gameObject.SetActive(false);
+        StopCoroutine("LoadingScreen");
     }
 
     IEnumerator LoadingScreen()

@@ -88,9 +88,6 @@ public class MenuUIPage : MonoBehaviour
     public void MoreGamesButton(string url)
     {
         ButtonAudio.instance.ButtonAudioPlay();
-        // The url argument is overwritten with a fixed store page address, so the value passed by
-        // the button has no effect.
-        url = "https://play.google.com/store/apps/dev?id=0000000000000000000";
         Application.OpenURL(url);
     }
 }

@@ -37,10 +37,10 @@ public class ObjectiveController : MonoBehaviour
 		}
 		objectivePage.SetActive(false);
 		isActivated = false;
-		// Closing the objective marks the level intro as seen and hands control to the tutorial
+		// Closing the objective starts the in-level introduction, which goes on to the tutorial
 		// page.
 		Introduction.main.introInLevel = true;
-		TutorialPage.main.ShowTutorialPage();
+		Introduction.main.ShowIntroduction();
 	}
 	#endregion
 }

@@ -1,0 +1,3 @@
+public enum FieldTarget {
+	Score, Block, Jelly, Special
+}

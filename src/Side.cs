@@ -1,0 +1,3 @@
+public enum Side {
+	Top, Bottom, Left, Right
+}
