@@ -26,7 +26,9 @@ public class UIServer : MonoBehaviour
 
     public void ShowPage(string name)
     {
-        previousPage = currentVisiblePage;
+        // Showing the page already shown keeps the page before it.
+        if (name != currentVisiblePage)
+            previousPage = currentVisiblePage;
         currentVisiblePage = name;
         foreach (CPanel page in pages)
         {
