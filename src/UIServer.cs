@@ -10,6 +10,7 @@ public class UIServer : MonoBehaviour
 
     public int userDefaultLives = 5;
     public string currentVisiblePage;
+    private string shownPage;
     private string previousPage;
     private CPanel[] pages;
 
@@ -27,15 +28,24 @@ public class UIServer : MonoBehaviour
     public void ShowPage(string name)
     {
         // Showing the page already shown keeps the page before it.
-        if (name != currentVisiblePage)
-            previousPage = currentVisiblePage;
-        currentVisiblePage = name;
+        if (name != shownPage)
+            previousPage = shownPage;
+        shownPage = name;
         foreach (CPanel page in pages)
         {
             page.SetActive(page.name == name);
         }
         if (name == "Pause")
             SetPause(true);
+    }
+
+    /// <summary>
+    /// currentVisiblePage follows at the end of the frame, so a back key handled in Update acts
+    /// only on the page it was pressed on.
+    /// </summary>
+    void LateUpdate()
+    {
+        currentVisiblePage = shownPage;
     }
 
     /// <summary>
