@@ -16,7 +16,8 @@ public class ControlAssistant : MonoBehaviour
     public void SkipBttnClick()
     {
         ButtonAudio.instance.ButtonAudioPlay();
+        // The tutorial stays open; TutorialPage then accepts its slot's move in any direction.
         isSkipTutorial = true;
-        TutorialPage.main.TutorialPages.SetActive(false);
+        skipBttn.SetActive(false);
     }
 }

@@ -69,12 +69,14 @@ public class UIServer : MonoBehaviour
 
     public void BackToMainMenu()
     {
+        // Leaving a paused level for the menu lets time run again.
+        Time.timeScale = 1f;
         ShowPage("MainMenu");
     }
 
     public void BackToMainMenu(string from)
     {
-        ShowPage("MainMenu");
+        BackToMainMenu();
     }
 
     public void YestoQuit_Clicked()
