@@ -201,11 +201,8 @@ namespace UnityEngine
             if (o is GameObject g)
             {
                 if (g.activeInHierarchy) { g.active = false; ActiveChanged(g, false); }
-                foreach (Transform child in g.transform) DestroyNow(child.gameObject);
                 if (g.transform.parent != null) g.transform.SetParent(null, false);
-                foreach (Component c in g.components) c.destroyed = true;
-                g.destroyed = true;
-                objects.Remove(g);
+                Discard(g);
             }
             else if (o is Component c)
             {
@@ -213,6 +210,14 @@ namespace UnityEngine
                 c.destroyed = true;
                 c.gameObject.components.Remove(c);
             }
+        }
+
+        static void Discard(GameObject g)
+        {
+            foreach (Transform child in g.transform) Discard(child.gameObject);
+            foreach (Component c in g.components) c.destroyed = true;
+            g.destroyed = true;
+            objects.Remove(g);
         }
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
