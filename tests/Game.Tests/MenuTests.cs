@@ -1,15 +1,9 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class MenuTests : Play, IDisposable
+public class MenuTests : Play
 {
-    readonly StringWriter log = new StringWriter();
-    readonly TextWriter stderr = Console.Error;
-    public MenuTests() { Console.SetError(log); }
-    public void Dispose() { Console.SetError(stderr); }
-
     [Fact]
     public void MainMenuShowsBannerRingAndOpensItsPages()
     {

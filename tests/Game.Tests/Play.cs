@@ -3,10 +3,14 @@ using System.IO;
 using UnityEngine;
 
 /// <summary>
-/// Each test gets an empty engine, its own data folder, English, and the example's two scenes.
+/// Each test gets an empty engine, its own data folder, English, and the example's two scenes;
+/// what the game logs is kept in log.
 /// </summary>
-public abstract class Play
+public abstract class Play : IDisposable
 {
+    protected readonly StringWriter log = new StringWriter();
+    readonly TextWriter stderr = Console.Error;
+
     static Play() { Scenes.Register(); }
 
     protected Play()
@@ -17,7 +21,10 @@ public abstract class Play
         Localization.languageCode = "en";
         CPanel.uiAnimation = 0;
         GPrefs.Load();
+        Console.SetError(log);
     }
+
+    public void Dispose() { Console.SetError(stderr); }
 
     /// <summary>Starts the game as a player does and returns the first screen.</summary>
     protected static string Start()

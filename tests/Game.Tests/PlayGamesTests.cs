@@ -1,15 +1,9 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class PlayGamesTests : Play, IDisposable
+public class PlayGamesTests : Play
 {
-    readonly StringWriter log = new StringWriter();
-    readonly TextWriter stderr = Console.Error;
-    public PlayGamesTests() { Console.SetError(log); }
-    public void Dispose() { Console.SetError(stderr); }
-
     string[] Lines() { return log.ToString().Split('\n'); }
 
     [Fact]

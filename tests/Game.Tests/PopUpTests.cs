@@ -1,15 +1,9 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class PopUpTests : Play, IDisposable
+public class PopUpTests : Play
 {
-    readonly StringWriter log = new StringWriter();
-    readonly TextWriter stderr = Console.Error;
-    public PopUpTests() { Console.SetError(log); }
-    public void Dispose() { Console.SetError(stderr); }
-
     [Fact]
     public void AlertShowsItsLocalizedMessageAndOkOrEscapeClosesIt()
     {

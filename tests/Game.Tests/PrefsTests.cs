@@ -72,9 +72,6 @@ public class PrefsTests : Play
     [Fact]
     public void TheDebugLogGoesToTheConsoleOrAppendsToItsFileOnlyWhenOn()
     {
-        TextWriter error = Console.Error;
-        var console = new StringWriter();
-        Console.SetError(console);
         try
         {
             GLog.Log("off");
@@ -84,11 +81,11 @@ public class PrefsTests : Play
             GLog.Log("first");
             GLog.Log("second");
         }
-        finally { GLog.debug = false; GLog.console = true; Console.SetError(error); }
-        Assert.DoesNotContain("off", console.ToString());
-        Assert.Contains("on console", console.ToString());
-        string log = File.ReadAllText(Application.persistentDataPath + "/HuntingAotearoaGLog.log");
-        Assert.True(log.IndexOf("first") >= 0 && log.IndexOf("first") < log.IndexOf("second"));
-        Assert.DoesNotContain("on console", log);
+        finally { GLog.debug = false; GLog.console = true; }
+        Assert.DoesNotContain("off", log.ToString());
+        Assert.Contains("on console", log.ToString());
+        string file = File.ReadAllText(Application.persistentDataPath + "/HuntingAotearoaGLog.log");
+        Assert.True(file.IndexOf("first") >= 0 && file.IndexOf("first") < file.IndexOf("second"));
+        Assert.DoesNotContain("on console", file);
     }
 }
