@@ -9,8 +9,13 @@ public class CPanel : MonoBehaviour
 
     public void SetActive(bool a)
     {
-        if (this.gameObject.activeSelf == a)
+        // A panel still playing its hide clip counts as hidden, so showing it again plays the show clip.
+        bool hiding = this.hide != string.Empty && this.currentClip == this.hide;
+        if ((this.gameObject.activeSelf && !hiding) == a)
             return;
+        // A clip still running is replaced, so its count is taken back first.
+        if (this.currentClip != string.Empty)
+            --CPanel.uiAnimation;
         this.currentClip = string.Empty;
         // With a hide clip, the object stays active until Update finishes the clip.
         if (!a)

@@ -64,12 +64,12 @@ public class ChangeLevelSelectionPage : MonoBehaviour {
             leftBttn.interactable = false;
             rightBttn.interactable = true;
         }
-        // This if/else sets the final button state. At rightLimit only the left button is usable;
-        // at any other position the right button is, and the left one too past the first page.
+        // This if/else sets the final button state. At rightLimit the right button is off; at any
+        // other position it is on. The left one is on past the first page, so a single page has both off.
         if (transform.localPosition.x == rightLimit)
         {
             Debug.Log("Enter Equal Part");
-            leftBttn.interactable = true;
+            leftBttn.interactable = transform.localPosition.x != 0f;
             rightBttn.interactable = false;
         }
         else

@@ -99,6 +99,7 @@ public class IO : MonoBehaviour {
 
     IEnumerator CopyCoroutine(string source, string destination)
     {
+#if !UNITY_WEBGL
         if (!Directory.Exists(destination))
         {
             MkDir(destination);
@@ -109,6 +110,7 @@ public class IO : MonoBehaviour {
             string[] fileNames = files[i].Split("/".ToCharArray());
             CopyFile(files[i], destination + "/" + fileNames[fileNames.Length - 1]);
         }
+#endif
         if (OnCopyComplete != null)
             OnCopyComplete();
         yield return null;

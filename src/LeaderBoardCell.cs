@@ -65,17 +65,19 @@ public class LeaderBoardCell : MonoBehaviour
             while(!www.isDone) {
                 yield return www;
             }
-            if (www.isDone)
+            if (www.isDone && string.IsNullOrEmpty(www.error))
             {
                 Sprite sp = Sprite.Create(www.texture,new UnityEngine.Rect(0,0,www.texture.width,www.texture.height),Vector2.zero);
                 imageCanvas.GetComponent<Image>().overrideSprite = sp;
             }
-            // On a download error the same url is fetched again in a new coroutine.
+            // On a download error the same url is fetched again in a new coroutine, a few seconds later.
             if (string.IsNullOrEmpty(www.error) == false)
             {
                 GLog.Log("Unable to extrace Image for leader board");
+                yield return new WaitForSeconds(5f);
                 StartCoroutine(GetImage(url));
             }
+            www.Dispose();
         } else {
             GLog.Log("Game object not active Image will not show");
         }

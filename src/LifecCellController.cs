@@ -16,13 +16,16 @@ public class LifecCellController : MonoBehaviour {
     public GameObject imageCanvas;
     public Button reedemlifeButton;
     /// <summary>
-    /// Waits for one download and uses the texture as received, with no error check.
+    /// Waits for one download and uses its texture unless the download failed.
     /// </summary>
     public IEnumerator GetImage(string url) {
         WWW www = new WWW(url);
         yield return www;
-        Sprite sp = Sprite.Create(www.texture, new UnityEngine.Rect(0, 0, www.texture.width, www.texture.height), Vector2.zero);
-        imageCanvas.GetComponent<Image>().overrideSprite = sp;
+        if (string.IsNullOrEmpty(www.error)) {
+            Sprite sp = Sprite.Create(www.texture, new UnityEngine.Rect(0, 0, www.texture.width, www.texture.height), Vector2.zero);
+            imageCanvas.GetComponent<Image>().overrideSprite = sp;
+        }
+        www.Dispose();
     }
 
     /// <summary>

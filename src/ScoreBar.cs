@@ -22,6 +22,7 @@ public class ScoreBar : MonoBehaviour {
 	}
 
 	void Update () {
+		if (SessionAssistant.main == null) return;
 		target = SessionAssistant.main.score;
 		// Moves a third of the remaining gap per second, rounded up: current 0, target 300 at 60
 		// fps steps 1.67, ceiling 2.

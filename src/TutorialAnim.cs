@@ -18,10 +18,12 @@ public class TutorialAnim : MonoBehaviour {
             GetComponent<Animation>().Play("ShowIntroduction");
         } else {
             GetComponent<Animation>().Play("HideIntroduction");
-            // Unity cannot start a coroutine on an inactive object. The object is deactivated only
-            // after the full hide clip length.
-            if (gameObject.activeSelf) {
+            // Unity cannot start a coroutine on an object inactive in the hierarchy; such an object is
+            // deactivated at once, any other only after the full hide clip length.
+            if (gameObject.activeInHierarchy) {
                  StartCoroutine(HideCompleted(GetComponent<Animation>()[ "HideIntroduction"].length));
+            } else {
+                 gameObject.SetActive(false);
             }
         }
     }

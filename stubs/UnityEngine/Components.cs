@@ -96,14 +96,18 @@ namespace UnityEngine
     }
 
     /// <summary>Downloads file:// and http(s) URLs in the background.</summary>
-    public class WWW
+    public class WWW : IDisposable
     {
         readonly Task<byte[]> download;
+        readonly HttpClient client;
 
         public WWW(string url)
         {
-            download = url.StartsWith("file://") ? Task.Run(() => File.ReadAllBytes(new Uri(url).LocalPath)) : new HttpClient().GetByteArrayAsync(url);
+            download = url.StartsWith("file://") ? Task.Run(() => File.ReadAllBytes(new Uri(url).LocalPath)) : (client = new HttpClient()).GetByteArrayAsync(url);
         }
+
+        /// <summary>Releases the connection; a download still running is cancelled.</summary>
+        public void Dispose() { client?.Dispose(); }
 
         public bool isDone { get { return download.IsCompleted; } }
         public string error { get { return download.IsFaulted ? download.Exception.InnerException.Message : null; } }

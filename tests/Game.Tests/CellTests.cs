@@ -60,6 +60,17 @@ public class CellTests : Play
         heart.gameObject.SetActive(false);
         Engine.Frame();
         Assert.False(heart.gameObject);
+        LeaderBoardCell lost = Cell(false, true, "you");
+        lost.ProfileImageUrl = "file:///nowhere/face.png";
+        GLog.debug = true;
+        try
+        {
+            lost.SetImage();
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (clock.ElapsedMilliseconds < 300) Engine.Frame(0f);
+        }
+        finally { GLog.debug = false; }
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(log.ToString(), "Unable to extrace Image"));
     }
 
     [Fact]

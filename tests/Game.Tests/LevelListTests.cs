@@ -89,5 +89,10 @@ public class LevelListTests : Play
         screen = Do("click PlayButton");
         Assert.Contains("[LeftButton] (off)", screen);
         Assert.Contains("[RightButton]\n", screen);
+        ChangeLevelSelectionPage.Instance.rightLimit = 0;
+        Do("click BackButton");
+        screen = Do("click PlayButton");
+        Assert.Contains("[LeftButton] (off)", screen);
+        Assert.Contains("[RightButton] (off)", screen);
     }
 }

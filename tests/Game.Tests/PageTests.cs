@@ -72,6 +72,13 @@ public class PageTests : Play
         Assert.False(menu.activeSelf);
         Assert.Equal(0, CPanel.uiAnimation);
         Assert.Equal("LevelList", UIServer.main.currentVisiblePage);
+        GameObject list = ChangeLevelSelectionPage.Instance.transform.parent.gameObject;
+        Engine.Click("BackButton");
+        Engine.Run(0.1f);
+        Engine.Click("PlayButton");
+        Engine.Run(0.5f);
+        Assert.True(list.activeSelf && !menu.activeSelf);
+        Assert.Equal(0, CPanel.uiAnimation);
     }
 
     [Fact]
