@@ -28,8 +28,7 @@ public class BoosterStore : MonoBehaviour
     /// </summary>
     public static void SetItemBalance(string itemId, int itemBalance = 0)
     {
-        int int32 = GPrefs.GetInt(itemId, 0);
-        GPrefs.SetInt(itemId, int32 + itemBalance);
+        GPrefs.SetInt(itemId, GPrefs.GetInt(itemId, 0) + itemBalance);
     }
 
     public static void TakeItem(string itemId, int amount)
@@ -41,8 +40,7 @@ public class BoosterStore : MonoBehaviour
     public static int GetLivesBalance(string itemId)
     {
         // A key that was never saved yields the default life count from UIServer.main.
-        int num = GPrefs.GetInt(itemId, UIServer.main.userDefaultLives);
-        return num;
+        return GPrefs.GetInt(itemId, UIServer.main.userDefaultLives);
     }
 
     public static void SetLivesBalance(string itemId, int livesBalance)

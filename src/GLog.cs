@@ -33,11 +33,11 @@ public class GLog
         IO io = IO.Create();
         if (!io.Exists(filePath))
         {
-            io.Write("" + message, filePath);
+            io.Write(message, filePath);
         }
         else
         {
-            io.Append("" + message, filePath);
+            io.Append(message, filePath);
         }
     }
 }

@@ -89,9 +89,6 @@ public class Introduction : MonoBehaviour {
                 if (t.gameObject.activeSelf) {
                     numberOfChildActive++;
                 }
-                else {
-                    numberOfChildActive = numberOfChildActive;
-                }
             }
         }
         return numberOfChildActive;

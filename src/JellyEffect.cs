@@ -17,7 +17,7 @@ public class JellyEffect : MonoBehaviour
 
     void Update()
     {
-        counter += Time.deltaTime / 1f;
+        counter += Time.deltaTime;
 
         // Each axis scale stays between 1.0 and 1.1. Sine and cosine peak at different times, with
         // one cycle about every 1.26 seconds.

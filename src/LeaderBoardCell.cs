@@ -30,7 +30,6 @@ public class LeaderBoardCell : MonoBehaviour
     // Use this for initialization
     public void Start()
     {
-        var heartButton = HeartButton.GetComponent<Button>();
         // The check can switch the heart on, so the HeartOn test must run after it to keep the
         // heart hidden.
         CheckOkImageOrHeartButtonWhichWillAppear(CheckButtonOrImage);

@@ -92,12 +92,11 @@ public class LevelList : MonoBehaviour
         if (!activeReward)
         {
             activeReward = true;
-            int coinCount = 0;
-            coinCount += 200;
+            int coinCount = 200;
             // Coins are kept as a string. For example, "350" plus 200 is stored as "550".
             Database.Instance.PutString(Database.Key.COIN, (int.Parse(Database.Instance.GetString(Database.Key.COIN)) + coinCount).ToString());
             Debug.Log("Coin.........." + Database.Instance.GetString(Database.Key.COIN));
-            coinText.text = Database.Instance.GetString(Database.Key.COIN).ToString();
+            coinText.text = Database.Instance.GetString(Database.Key.COIN);
             rewardBttn.SetActive(false);
         }
     }

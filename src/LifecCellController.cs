@@ -37,8 +37,7 @@ public class LifecCellController : MonoBehaviour {
     }
 
     public void  Start() {
-        var redeemLife = reedemlifeButton.GetComponent<Button>();
-        redeemLife.onClick.AddListener(ReedemLife);
+        reedemlifeButton.onClick.AddListener(ReedemLife);
     }
 
     public void SetCelldata() {

@@ -20,6 +20,5 @@ public class SkipButton : MonoBehaviour
         localization.LoadString();
         int i = 0;
         allTextElements[i].text = localization.GetString("skip");
-        i++;
     }
 }

@@ -66,7 +66,6 @@ public class SpecialChipGenerator : MonoBehaviour
     {
         
         GLog.Log("Enter Get Random  Special Chip.......");
-        combinationList = new List<string>();
         combinationList = FindCombination();
         if (combinationList.Count > 0)
         {
@@ -105,8 +104,8 @@ public class SpecialChipGenerator : MonoBehaviour
         GLog.Log("Enter Special Chip Generation Point.......");
         List<int> pointList = new List<int>();
         int pointInterval = specialChipCreationMinLimit + UnityEngine.Random.Range(0, chipCreationInterval);
-        int remainingSpecialChip = (int)SessionAssistant.main.specialChipRemaining;
-        for (int i = (int)SessionAssistant.main.specialChipRemaining; i > 0; i--)
+        int remainingSpecialChip = SessionAssistant.main.specialChipRemaining;
+        for (int i = SessionAssistant.main.specialChipRemaining; i > 0; i--)
         {
             int point = pointInterval + ((remainingSpecialChip - i) * (chipCreationInterval + UnityEngine.Random.Range(0, 5)));
             if (pointList.Count > 0)

@@ -61,8 +61,7 @@ public class TargetController : MonoBehaviour
 				targetBin.SetActive(false);
 				targetBlock.SetActive(false);
 				targetJelly.SetActive(false);
-				int star3Score = LevelProfile.main.secondStarScore;
-				text = string.Empty + star3Score;
+				text = string.Empty + LevelProfile.main.secondStarScore;
 				break;
 		}
 		return text;

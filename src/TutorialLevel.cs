@@ -73,9 +73,7 @@ public class TutorialLevel : MonoBehaviour {
         // Every lookup counts as one chip. On an 8x9 field, ShowTutorial turns false after 72
         // lookups.
         totalChips += 1;
-        int id = 0;
-        id = levelIds[x, y];
-        return id;
+        return levelIds[x, y];
     }
 
     /// <summary>

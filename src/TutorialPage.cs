@@ -46,7 +46,6 @@ public class TutorialPage : MonoBehaviour
         // Each levelNumber in info must be unique, because Dictionary.Add throws ArgumentException
         // on a duplicate key.
         main = this;
-        dInfo = null;
         dInfo = new Dictionary<int, TutorialInfo>();
         foreach (var _info in info)
         {
@@ -250,10 +249,6 @@ public class TutorialPage : MonoBehaviour
                 if (child.gameObject.activeSelf)
                 {
                     numberToReturn++;
-                }
-                else
-                {
-                    numberToReturn = numberToReturn;
                 }
             }
         }
