@@ -29,9 +29,9 @@ public class BackgroundScaler : MonoBehaviour
     {
         // Eight levels share each background, counting from 1: level 8 maps to index 0 and level 9
         // to index 1.
-        int num = levelNumber / 8;
+        int worldNumber = levelNumber / 8;
         if (levelNumber % 8 == 0)
-            --num;
-        thisRenderer.sprite = backgrounds[num];
+            --worldNumber;
+        thisRenderer.sprite = backgrounds[worldNumber];
     }
 }

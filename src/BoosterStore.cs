@@ -10,16 +10,16 @@ public class BoosterStore : MonoBehaviour
 
     public static int GetItemBalance(string itemId)
     {
-        int num = 0;
+        int balance = 0;
 
         if (!itemId.Equals("Free Moves"))
         {
-            num = GPrefs.GetInt(itemId, num);
+            balance = GPrefs.GetInt(itemId, balance);
         }
         else
-            num = GPrefs.GetInt(itemId, num);
+            balance = GPrefs.GetInt(itemId, balance);
 
-        return num;
+        return balance;
     }
 
     /// <summary>
@@ -52,10 +52,10 @@ public class BoosterStore : MonoBehaviour
     {
         GLog.Log("Add Lives...");
         int livesBalance = GetLivesBalance(itemId);
-        int a = livesBalance + lives;
+        int newBalance = livesBalance + lives;
         // Lives are capped at 5: 4 stored plus 3 added saves 5.
-        if (a > 5)
-            a = 5;
-        GPrefs.SetInt(itemId, a);
+        if (newBalance > 5)
+            newBalance = 5;
+        GPrefs.SetInt(itemId, newBalance);
     }
 }

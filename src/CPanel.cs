@@ -7,18 +7,18 @@ public class CPanel : MonoBehaviour
     public string show;
     private string currentClip = string.Empty;
 
-    public void SetActive(bool a)
+    public void SetActive(bool active)
     {
         // A panel still playing its hide clip counts as hidden, so showing it again plays the show clip.
         bool hiding = this.hide != string.Empty && this.currentClip == this.hide;
-        if ((this.gameObject.activeSelf && !hiding) == a)
+        if ((this.gameObject.activeSelf && !hiding) == active)
             return;
         // A clip still running is replaced, so its count is taken back first.
         if (this.currentClip != string.Empty)
             --CPanel.uiAnimation;
         this.currentClip = string.Empty;
         // With a hide clip, the object stays active until Update finishes the clip.
-        if (!a)
+        if (!active)
         {
             if (this.hide != string.Empty)
                 this.currentClip = this.hide;
@@ -29,7 +29,7 @@ public class CPanel : MonoBehaviour
             }
         }
 
-        if (a)
+        if (active)
         {
             this.gameObject.SetActive(true);
             if (this.show != string.Empty)

@@ -62,10 +62,10 @@ public class IO : MonoBehaviour {
     public bool Exists(string path)
     {
 #if !UNITY_WEBGL
-        bool exits = File.Exists(path);
+        bool exists = File.Exists(path);
         if (debug)
-            GLog.Log("Exists " + path + " " + exits);
-        return exits;
+            GLog.Log("Exists " + path + " " + exists);
+        return exists;
 #else
         return false;
 #endif

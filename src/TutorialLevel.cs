@@ -30,19 +30,19 @@ public class TutorialLevel : MonoBehaviour {
 
             // Reversing makes the last text line y = 0, the bottom row. Lines "A","B","C" become
             // "C","B","A".
-            string[] tempArr = GenerateReverseStringArray(rows);
+            string[] reversedRows = GenerateReverseStringArray(rows);
             levelIds = new int[LevelProfile.main.width, LevelProfile.main.height];
-            for (int y = 0; y < tempArr.Length; y++) {
-                string l = tempArr[y];
-                if (l == null) {
+            for (int y = 0; y < reversedRows.Length; y++) {
+                string line = reversedRows[y];
+                if (line == null) {
                     GLog.Log("[Levels] The data format is corrupted!");
                     break;
                 }
                 // Spaces are dropped, so each remaining character is one cell. Non-digits become
                 // -1. Lines longer than width, or more lines than height, go out of range.
-                l = l.Trim().Replace(" ", string.Empty);
-                for (int x = 0; x < l.Length; x++) {
-                    int chipId = (int)char.GetNumericValue(l[x]);
+                line = line.Trim().Replace(" ", string.Empty);
+                for (int x = 0; x < line.Length; x++) {
+                    int chipId = (int)char.GetNumericValue(line[x]);
                     levelIds[x, y] = chipId;
                 }
             }
@@ -57,10 +57,10 @@ public class TutorialLevel : MonoBehaviour {
     /// <summary>
     ///  It revereses the string in the array. So that highlightning arrangement can be taken.
     /// </summary>
-    private string[] GenerateReverseStringArray(string[] tempArr) {
-        string[] reverseArr = new string[tempArr.Length];
-        for (int j = tempArr.Length - 1; j >= 0; j--) {
-            reverseArr[tempArr.Length - j - 1] = tempArr[j];
+    private string[] GenerateReverseStringArray(string[] rows) {
+        string[] reverseArr = new string[rows.Length];
+        for (int j = rows.Length - 1; j >= 0; j--) {
+            reverseArr[rows.Length - j - 1] = rows[j];
         }
         return reverseArr;
 
